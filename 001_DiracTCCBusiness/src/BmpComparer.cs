@@ -83,11 +83,9 @@ namespace DiracTCC.Business
 
         private int GetPaddind(BitMap bmp)
         {
-            if(bmp.Width % 4 != 0) {
-                // With 3 bytes per pixel, 3*Width and Width leave the same remainder mod 4, so
-                // Width 5 gives padding 3 (15 + 3 = 18 is wrong, but 15 + 1 = 16 is right). Only
-                // Width, not bytes, is used.
-                return 4 - (bmp.Width % 4);
+            if((3 * bmp.Width) % 4 != 0) {
+                // A row holds 3*Width bytes, padded to a multiple of 4: Width 5 gives 15 + 1 = 16.
+                return 4 - ((3 * bmp.Width) % 4);
             }
             return 0;
         }

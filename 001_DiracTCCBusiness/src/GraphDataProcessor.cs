@@ -29,9 +29,9 @@ namespace DiracTCC.Business
 
                 foreach (var point in points)
                 {
-                    // Takes the ceiling, so a value of 12 with a width of 5 lands in index 3 (edge
-                    // 20); values at or beyond the last index are clamped into the final bin.
-                    var indexOfBox = (int)(Math.Ceiling(point.x / (max / numberOfDivisions)));
+                    // Takes the floor, so a value of 12 with a width of 5 lands in index 2 (edge
+                    // 15); values at or beyond the last index are clamped into the final bin.
+                    var indexOfBox = (int)(Math.Floor(point.x / (max / numberOfDivisions)));
                     if (indexOfBox >= numberOfDivisions)
                     {
                         box[numberOfDivisions - 1].y += 1;

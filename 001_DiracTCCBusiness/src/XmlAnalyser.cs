@@ -69,10 +69,10 @@ namespace DiracTCC.Business
             {
                 Chroma = DiracReaderHelper.GetChromaFormat(int.Parse(info.Attribute("chroma").Value)),
                 FrameRate = new int[] {int.Parse(info.Attribute("frame_rate_numerator").Value.Trim()), int.Parse(info.Attribute("frame_rate_denominator").Value.Trim())}, 
-                PictureCodingMode = info.Attribute("picture_coding_mode").Value == "0" ? PictureCodingMode.Frame : PictureCodingMode.Field,
+                PictureCodingMode = info.Attribute("picture_coding_mode").Value == "0" ? PictureCodingMode.Frames : PictureCodingMode.Fields,
                 PixelAspectRatio = new int[]{int.Parse(info.Attribute("pix_asr_numerator").Value.Trim()), int.Parse(info.Attribute("pix_asr_denominator").Value.Trim())},
-                SourceSampling = info.Attribute("source_sampling").Value == "0" ? SourceSampling.Progressive : SourceSampling.Interlaced,
-                TopFieldFirst = info.Attribute("topfieldfirst").Value == "0" ? TopFieldFirst.Bottom : TopFieldFirst.Top,
+                SourceSampling = info.Attribute("source_sampling").Value == "0" ? SourceSampling.Progressivo : SourceSampling.Entrelacado,
+                TopFieldFirst = info.Attribute("topfieldfirst").Value == "0" ? TopFieldFirst.BottonFieldFirst : TopFieldFirst.TopFieldFirst,
                 VideoSize = new int[] {int.Parse(info.Attribute("src_width").Value.Trim()), int.Parse(info.Attribute("src_height").Value.Trim())},
                 NumberOfFrames = GetNumberOfFrames(),
                 NumL1 = int.Parse(info.Attribute("num_l1").Value.Trim()),

@@ -69,10 +69,10 @@ namespace DiracTCC.Business
 
         public void ConvertToBMP(string bmpPath, string videoPath)
         {
-            // bmpPath must contain a '{' format placeholder and a backslash before it, otherwise
-            // Substring throws on index -1.
+            // bmpPath must contain a '{' format placeholder and a directory separator before it,
+            // otherwise Substring throws on index -1.
             string bmpPathWithoutFormatOption = bmpPath.Substring(0, bmpPath.LastIndexOf('{'));
-            string bmpDir = bmpPathWithoutFormatOption.Substring(0, bmpPathWithoutFormatOption.LastIndexOf('\\'));
+            string bmpDir = bmpPathWithoutFormatOption.Substring(0, bmpPathWithoutFormatOption.LastIndexOf(Path.DirectorySeparatorChar));
 
             if (!Directory.Exists(bmpDir))
             {

@@ -125,18 +125,18 @@ namespace DiracTCC.WinForm
             StringBuilder sb = new StringBuilder();
             switch (mode)
             {
-                case SubBlockSplitMode.OneSubHBlock:
+                case SubBlockSplitMode.None:
                     // Each prediction mode's name becomes a CSS class, so it must match a colour
                     // rule in the stylesheet above.
                     return "<div class='oneSubBlock " + pred[0] + "'></div>";
-                case SubBlockSplitMode.FourSubHBlock:
+                case SubBlockSplitMode.Sub2x2:
                     // pred must hold at least 4 entries here and 16 in the sixteen-way case.
                     for (int i = 0; i < 4; ++i)
                     {
                         sb.Append("<div class='fourSubBlock " + pred[i] + "'></div>");
                     }
                     return sb.ToString();
-                case SubBlockSplitMode.SixteenSubHBlock:
+                case SubBlockSplitMode.Sub4x4:
                     for (int i = 0; i < 16; ++i)
                     {
                         sb.Append("<div class='sixteenSubBlock " + pred[i] + "'></div>");
@@ -204,14 +204,16 @@ namespace DiracTCC.WinForm
         {
 
             // The folder paths are taken to end in a file or subfolder name; the part after the
-            // last backslash is dropped, and a path with no backslash makes Substring throw.
-            var parent1 = pathBmpFolder1.Substring(0, pathBmpFolder1.LastIndexOf('\\'));
-            var parent2 = pathBmpFolder2.Substring(0, pathBmpFolder2.LastIndexOf('\\'));
+            // last directory separator is dropped, and a path with none makes Substring throw.
+            var parent1 = pathBmpFolder1.Substring(0, pathBmpFolder1.LastIndexOf(Path.DirectorySeparatorChar));
+            var parent2 = pathBmpFolder2.Substring(0, pathBmpFolder2.LastIndexOf(Path.DirectorySeparatorChar));
             var filesOne = Directory.GetFiles(parent1);
             var filesOne2 = Directory.GetFiles(parent2);
+            Array.Sort(filesOne);
+            Array.Sort(filesOne2);
             // The cache sits one level above the first folder's parent, so it is shared by any
             // comparison made from there.
-            var datPath = Path.Combine(parent1.Substring(0, parent1.LastIndexOf('\\')), "sadComparisonData.dat");
+            var datPath = Path.Combine(parent1.Substring(0, parent1.LastIndexOf(Path.DirectorySeparatorChar)), "sadComparisonData.dat");
 
             DataTable dt = new DataTable("SadDataComparision");
 
@@ -226,7 +228,7 @@ namespace DiracTCC.WinForm
                 dt.Columns.Add("frame");
                 dt.Columns.Add("sad");
 
-                // Files are paired by index in the order Directory.GetFiles returns them; the
+                // Files are paired by index in name order; the
                 // second folder needs at least as many files as the first.
                 for (int i = 0; i < filesOne.Count(); ++i)
                 {
