@@ -2,9 +2,11 @@ using DiracTCC.Business;
 using DiracTCC.WinForm;
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using Xunit;
@@ -59,6 +61,17 @@ namespace DiracTCC.Tests
             var blocks = Regex.Matches(html, "<div class='(\\w+) (\\w+)'>").Cast<Match>().Select(m => m.Groups[1].Value + " " + m.Groups[2].Value).ToList();
             Assert.Equal(new[] { "oneSubBlock Intra", "fourSubBlock Ref1Only", "fourSubBlock Intra", "fourSubBlock Intra", "fourSubBlock Ref1Only" }, blocks.Take(5));
             Assert.Equal(Enumerable.Repeat("sixteenSubBlock Ref2Only", 15).Concat(new[] { "sixteenSubBlock Ref1AndRef2" }), blocks.Skip(5));
+
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+            try
+            {
+                Assert.Equal(10.5, analyser.GetSubBlockArray(1).GetSubBlock(0, 0).Cost);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
@@ -100,10 +113,8 @@ namespace DiracTCC.Tests
         {
             var bins = analyser.GetMVSizeHistogram(1, 1).ToList();
             Assert.Equal(Enumerable.Range(1, 10).Select(i => 5.0 * i), bins.Select(b => b.x));
-            Assert.Equal(new double[] { 0, 2, 1, 0, 0, 0, 0, 0, 0, 1 }, bins.Select(b => b.y));
-
-            var empty = GraphDataProcessor.GetHistogram(new GraphPoint[0], 10).Single();
-            Assert.Equal(new double[] { 1, 1 }, new[] { empty.x, empty.y });
+            Assert.Equal(new double[] { 2, 0, 1, 0, 0, 0, 0, 0, 0, 1 }, bins.Select(b => b.y));
+            Assert.Empty(GraphDataProcessor.GetHistogram(new GraphPoint[0], 10));
         }
 
         [Fact]

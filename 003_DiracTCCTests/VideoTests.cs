@@ -93,6 +93,9 @@ namespace DiracTCC.Tests
             GraphHelper.GenerateSadBetweenVideos(chart, grid, first, second);
             Assert.Equal(5, chart.Series["sad"].Points.Count);
             Assert.Equal("10", ((DataTable)grid.DataSource).Rows[1]["sad"]);
+
+            GraphHelper.GenerateSadBetweenVideos(chart, grid, first, Convert(WriteYuv("third", 120, 120, 120, 120, 120)));
+            Assert.Equal(Enumerable.Repeat(20.0, 5), chart.Series["sad"].Points.Select(p => p.YValues[0]));
         }
 
         private string WriteBmp(string name, int width, int height, byte value)

@@ -14,6 +14,11 @@ namespace DiracTCC.Business
         {
             var box = new List<GraphPoint>(); 
 
+            if (!points.Any())
+            {
+                return box;
+            }
+
             try
             {
                 var max = points.Max(x => x.x);
@@ -29,9 +34,10 @@ namespace DiracTCC.Business
 
                 foreach (var point in points)
                 {
-                    // Takes the floor, so a value of 12 with a width of 5 lands in index 2 (edge
-                    // 15); values at or beyond the last index are clamped into the final bin.
-                    var indexOfBox = (int)(Math.Floor(point.x / (max / numberOfDivisions)));
+                    // Takes the ceiling less one, so a bin holds its upper edge: with a width of 5,
+                    // 5 lands in index 0 (edge 5) and 12 in index 2 (edge 15); zero goes into the
+                    // first bin and values at or beyond the last index into the final bin.
+                    var indexOfBox = point.x > 0 ? (int)(Math.Ceiling(point.x / (max / numberOfDivisions))) - 1 : 0;
                     if (indexOfBox >= numberOfDivisions)
                     {
                         box[numberOfDivisions - 1].y += 1;

@@ -51,10 +51,14 @@ namespace DiracTCC.Business
 
         /// <summary>
         /// Called on a background thread for each output line; the event fires only for the exact
-        /// line "Done sequence.".
+        /// line "Done sequence.", and the null line at the end of output releases the process.
         /// </summary>
         void prgb_OutputDataReceived(object sender, DataReceivedEventArgs e)
         {
+            if (e.Data == null)
+            {
+                ((Process)sender).Dispose();
+            }
             if (!String.IsNullOrEmpty(e.Data) && e.Data == "Done sequence.")
             {
                 if (this.VideoCreated != null)

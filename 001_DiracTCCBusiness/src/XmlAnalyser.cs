@@ -46,9 +46,10 @@ namespace DiracTCC.Business
 
             // Each vector's length is sqrt(mv_x² + mv_y²), for example (3, 4) gives 5, and each
             // vector counts once through y = 1.
+            var culture = new CultureInfo("en-US");
             var points = vectors.First().Elements("vector").Select(p => new GraphPoint()
             {
-                x = Math.Sqrt(Math.Pow(double.Parse(p.Attribute("mv_x").Value.ToString()), 2) + Math.Pow(double.Parse(p.Attribute("mv_y").Value.ToString()), 2)),
+                x = Math.Sqrt(Math.Pow(double.Parse(p.Attribute("mv_x").Value.ToString(), culture), 2) + Math.Pow(double.Parse(p.Attribute("mv_y").Value.ToString(), culture), 2)),
                 y = 1
             });
 
@@ -161,7 +162,7 @@ namespace DiracTCC.Business
                 var splitMode = (SubBlockSplitMode)System.Enum.ToObject(typeof(SubBlockSplitMode), int.Parse(xmlPoint.Attribute("sb_split_mode").Value));
                 var predictionModes = GetPredictionMode(x, y, splitMode, frames);
 
-                subBlocks.AddSubBlockInfo(x, y, double.Parse(xmlPoint.Attribute("sb_costs").Value), splitMode, predictionModes);
+                subBlocks.AddSubBlockInfo(x, y, double.Parse(xmlPoint.Attribute("sb_costs").Value, new CultureInfo("en-US")), splitMode, predictionModes);
             }
 
             return subBlocks;

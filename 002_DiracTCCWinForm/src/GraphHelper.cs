@@ -216,21 +216,23 @@ namespace DiracTCC.WinForm
             var datPath = Path.Combine(parent1.Substring(0, parent1.LastIndexOf(Path.DirectorySeparatorChar)), "sadComparisonData.dat");
 
             DataTable dt = new DataTable("SadDataComparision");
+            var comparedFolders = parent1 + Path.PathSeparator + parent2;
 
-            // An existing cache is read as is, even if the folders have changed since it was
-            // written.
+            // An existing cache is used only if it was written for these two folders; otherwise
+            // it is computed again and replaced.
             if (File.Exists(datPath))
             {
                 dt.ReadXml(datPath);
             }
-            else
+            if (!comparedFolders.Equals(dt.ExtendedProperties["folders"]))
             {
+                dt.Reset();
+                dt.ExtendedProperties["folders"] = comparedFolders;
                 dt.Columns.Add("frame");
                 dt.Columns.Add("sad");
 
-                // Files are paired by index in name order; the
-                // second folder needs at least as many files as the first.
-                for (int i = 0; i < filesOne.Count(); ++i)
+                // Files are paired by index in name order, up to the shorter of the two folders.
+                for (int i = 0; i < Math.Min(filesOne.Count(), filesOne2.Count()); ++i)
                 {
                     var comparer = new BmpComparer(filesOne[i], filesOne2[i]);
                     dt.Rows.Add(i + 1, comparer.Difference);
