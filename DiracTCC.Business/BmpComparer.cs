@@ -57,7 +57,7 @@ namespace DiracTCC.Business
                 // handling.
                 int dataStartPos = 54;
 
-                int padding = GetPaddind(bmp);
+                int padding = GetPadding(bmp);
 
                 for (int i = 0; i < bmp.Height; i++)
                 {
@@ -81,7 +81,7 @@ namespace DiracTCC.Business
             return bmp;
         }
 
-        private int GetPaddind(BitMap bmp)
+        private int GetPadding(BitMap bmp)
         {
             if((3 * bmp.Width) % 4 != 0) {
                 // A row holds 3*Width bytes, padded to a multiple of 4: Width 5 gives 15 + 1 = 16.

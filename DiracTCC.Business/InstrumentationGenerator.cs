@@ -31,20 +31,20 @@ namespace DiracTCC.Business
         /// </summary>
         public String CreateYuvVideo(String originalVideoPath, String argument, String helperAppsPath)
         {
-            Process prgb = new Process();
+            Process process = new Process();
             string outputFile = GetInstrumentationPath(originalVideoPath, argument);
 
-            prgb.StartInfo.FileName = Path.Combine(helperAppsPath, "InstrumentDirac.exe");
-            prgb.StartInfo.CreateNoWindow = true;
-            prgb.StartInfo.Arguments = String.Format("{0} \"{1}\" \"{2}\"", argument, originalVideoPath, outputFile);
-            prgb.OutputDataReceived += prgb_OutputDataReceived;
+            process.StartInfo.FileName = Path.Combine(helperAppsPath, "InstrumentDirac.exe");
+            process.StartInfo.CreateNoWindow = true;
+            process.StartInfo.Arguments = String.Format("{0} \"{1}\" \"{2}\"", argument, originalVideoPath, outputFile);
+            process.OutputDataReceived += process_OutputDataReceived;
             // Standard output has to be redirected, with UseShellExecute turned off, so that
             // BeginOutputReadLine can raise OutputDataReceived.
-            prgb.StartInfo.RedirectStandardOutput = true; 
-            prgb.StartInfo.UseShellExecute = false;
+            process.StartInfo.RedirectStandardOutput = true; 
+            process.StartInfo.UseShellExecute = false;
 
-            prgb.Start(); //start the process
-            prgb.BeginOutputReadLine(); //get the listener ready
+            process.Start(); //start the process
+            process.BeginOutputReadLine(); //get the listener ready
 
             return outputFile;
         }
@@ -53,7 +53,7 @@ namespace DiracTCC.Business
         /// Called on a background thread for each output line; the event fires only for the exact
         /// line "Done sequence.", and the null line at the end of output releases the process.
         /// </summary>
-        void prgb_OutputDataReceived(object sender, DataReceivedEventArgs e)
+        void process_OutputDataReceived(object sender, DataReceivedEventArgs e)
         {
             if (e.Data == null)
             {

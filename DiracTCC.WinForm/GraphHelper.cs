@@ -30,30 +30,30 @@ namespace DiracTCC.WinForm
             int cellWidth = (mainWidth - 2 * cells[0]) / cells[0];
             int cellHeight = (mainHeight - 2 * cells[1]) / cells[1];
 
-            int oneSubHWidth = cellWidth - 2;
-            int oneSubHHeight = cellHeight - 2;
+            int oneSubBlockWidth = cellWidth - 2;
+            int oneSubBlockHeight = cellHeight - 2;
 
-            int fourSubHWidth = (mainWidth - 6 * cells[0]) / (2 * cells[0]);
-            int fourSubHHeight = (mainHeight - 6 * cells[1]) / (2 * cells[1]);
+            int fourSubBlockWidth = (mainWidth - 6 * cells[0]) / (2 * cells[0]);
+            int fourSubBlockHeight = (mainHeight - 6 * cells[1]) / (2 * cells[1]);
 
-            int sixSubHWidth = (mainWidth - 10 * cells[0]) / (4 * cells[0]);
-            int sixSubHHeight = (mainHeight - 10 * cells[1]) / (4 * cells[1]);
+            int sixteenSubBlockWidth = (mainWidth - 10 * cells[0]) / (4 * cells[0]);
+            int sixteenSubBlockHeight = (mainHeight - 10 * cells[1]) / (4 * cells[1]);
 
             // Sizes are rebuilt from the sixteen-way size so splits tile exactly: four-way is
             // twice it, one-way four times it. Each level adds 2px of border per block, e.g.
             // sixteen width 10 gives four-way 10*2 and one-way 10*4; 4 blocks of 12 = 2 of 24 = 1
             // of 48 outer width.
-            fourSubHHeight = sixSubHHeight * 2;
-            fourSubHWidth = sixSubHWidth  * 2;
+            fourSubBlockHeight = sixteenSubBlockHeight * 2;
+            fourSubBlockWidth = sixteenSubBlockWidth  * 2;
 
-            oneSubHHeight = sixSubHHeight * 4;
-            oneSubHWidth = sixSubHWidth  * 4;
+            oneSubBlockHeight = sixteenSubBlockHeight * 4;
+            oneSubBlockWidth = sixteenSubBlockWidth  * 4;
 
 
             // Cell and main sizes are recomputed from the rounded block sizes so floated children
             // fit without wrapping; the 2 adds the 1px border on each side.
-            cellHeight = oneSubHHeight + 2;
-            cellWidth = oneSubHWidth + 2;
+            cellHeight = oneSubBlockHeight + 2;
+            cellWidth = oneSubBlockWidth + 2;
 
             mainHeight = (cellHeight * cells[1]) + 2;
             mainWidth = (cellWidth * cells[0]) + 2;
@@ -75,15 +75,15 @@ namespace DiracTCC.WinForm
         }
         .oneSubBlock
         {
-            width:" + oneSubHWidth + @"px; height:" + oneSubHHeight + @"px; border: solid 1px black; float: left; display: block;
+            width:" + oneSubBlockWidth + @"px; height:" + oneSubBlockHeight + @"px; border: solid 1px black; float: left; display: block;
         }
         .fourSubBlock
         {
-            width:" + fourSubHWidth + @"px; height:" + fourSubHHeight + @"px; border: solid 1px black; float: left; display: block;
+            width:" + fourSubBlockWidth + @"px; height:" + fourSubBlockHeight + @"px; border: solid 1px black; float: left; display: block;
         }
         .sixteenSubBlock
         {
-            width:" + sixSubHWidth + @"px; height:" + sixSubHHeight + @"px; border: solid 1px black; float: left; display: block;
+            width:" + sixteenSubBlockWidth + @"px; height:" + sixteenSubBlockHeight + @"px; border: solid 1px black; float: left; display: block;
         }
         .Intra
         {
@@ -208,9 +208,9 @@ namespace DiracTCC.WinForm
             var parent1 = pathBmpFolder1.Substring(0, pathBmpFolder1.LastIndexOf(Path.DirectorySeparatorChar));
             var parent2 = pathBmpFolder2.Substring(0, pathBmpFolder2.LastIndexOf(Path.DirectorySeparatorChar));
             var filesOne = Directory.GetFiles(parent1);
-            var filesOne2 = Directory.GetFiles(parent2);
+            var filesTwo = Directory.GetFiles(parent2);
             Array.Sort(filesOne);
-            Array.Sort(filesOne2);
+            Array.Sort(filesTwo);
             // The cache sits one level above the first folder's parent, so it is shared by any
             // comparison made from there.
             var datPath = Path.Combine(parent1.Substring(0, parent1.LastIndexOf(Path.DirectorySeparatorChar)), "sadComparisonData.dat");
@@ -232,9 +232,9 @@ namespace DiracTCC.WinForm
                 dt.Columns.Add("sad");
 
                 // Files are paired by index in name order, up to the shorter of the two folders.
-                for (int i = 0; i < Math.Min(filesOne.Count(), filesOne2.Count()); ++i)
+                for (int i = 0; i < Math.Min(filesOne.Count(), filesTwo.Count()); ++i)
                 {
-                    var comparer = new BmpComparer(filesOne[i], filesOne2[i]);
+                    var comparer = new BmpComparer(filesOne[i], filesTwo[i]);
                     dt.Rows.Add(i + 1, comparer.Difference);
                 }
 
