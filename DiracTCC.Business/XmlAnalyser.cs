@@ -49,7 +49,7 @@ namespace DiracTCC.Business
             var culture = new CultureInfo("en-US");
             var points = vectors.First().Elements("vector").Select(p => new GraphPoint()
             {
-                x = Math.Sqrt(Math.Pow(double.Parse(p.Attribute("mv_x").Value.ToString(), culture), 2) + Math.Pow(double.Parse(p.Attribute("mv_y").Value.ToString(), culture), 2)),
+                x = Math.Sqrt(Math.Pow(double.Parse(p.Attribute("mv_x").Value, culture), 2) + Math.Pow(double.Parse(p.Attribute("mv_y").Value, culture), 2)),
                 y = 1
             });
 
