@@ -18,7 +18,7 @@ namespace DiracTCC.Tests
         private readonly XmlAnalyser analyser = new XmlAnalyser(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "report.xml"));
 
         [Fact]
-        public void J1_VideoInfo()
+        public void ReportGivesTheVideoInfo()
         {
             var video = analyser.GetVideoInfo();
             Assert.Equal(new[] { 48, 16 }, video.VideoSize);
@@ -31,7 +31,7 @@ namespace DiracTCC.Tests
         }
 
         [Fact]
-        public void J2_FrameInfo()
+        public void ReportGivesTheFrameInfo()
         {
             var frame = analyser.GetFrameInfo(2);
             Assert.Equal("INTER_PICTURE", frame.PictureType);
@@ -55,7 +55,7 @@ namespace DiracTCC.Tests
         }
 
         [Fact]
-        public void J3_SubBlockMapShowsEachSplitModeAndPrediction()
+        public void SubBlockMapShowsEachSplitModeAndPrediction()
         {
             var html = GraphHelper.GetSubBlockGrid(analyser.GetFrameInfo(1), analyser.GetSubBlockArray(1), 400, 200);
             var blocks = Regex.Matches(html, "<div class='(\\w+) (\\w+)'>").Cast<Match>().Select(m => m.Groups[1].Value + " " + m.Groups[2].Value).ToList();
@@ -75,7 +75,7 @@ namespace DiracTCC.Tests
         }
 
         [Fact]
-        public void J4_SubBlockCostsFillGridAndChartOnce()
+        public void SubBlockCostsFillGridAndChartOnce()
         {
             var costs = analyser.GetSubBlockCosts(1);
             var grid = new DataGridView();
@@ -91,7 +91,7 @@ namespace DiracTCC.Tests
         }
 
         [Fact]
-        public void J5_MotionVectorCostsOfEachReference()
+        public void MotionVectorCostsOfEachReference()
         {
             Assert.Equal(new double[] { 100, 200, 300, 400 }, analyser.GetMVCosts(1, 0).Select(p => p.z));
             var chart = new Chart();
@@ -100,7 +100,7 @@ namespace DiracTCC.Tests
         }
 
         [Fact]
-        public void J6_VectorCountPerLength()
+        public void VectorCountPerLength()
         {
             var sizes = analyser.GetMVVectorsSize(1, 0);
             Assert.Equal(new double[] { 5, 12, 50 }, sizes.Select(p => p.x));
@@ -109,7 +109,7 @@ namespace DiracTCC.Tests
         }
 
         [Fact]
-        public void J7_HistogramPutsEachLengthInTheBinThatHoldsIt()
+        public void HistogramPutsEachLengthInTheBinThatHoldsIt()
         {
             var bins = analyser.GetMVSizeHistogram(1, 1).ToList();
             Assert.Equal(Enumerable.Range(1, 10).Select(i => 5.0 * i), bins.Select(b => b.x));
@@ -118,7 +118,7 @@ namespace DiracTCC.Tests
         }
 
         [Fact]
-        public void J11_OutputPathAndChromaFromText()
+        public void OutputPathAndChromaFromText()
         {
             var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
             var input = Path.Combine(dir, "video.yuv");

@@ -52,7 +52,7 @@ namespace DiracTCC.Tests
         }
 
         [Fact]
-        public void J8_YuvVideoConvertsToOneBmpPerFrame()
+        public void YuvVideoConvertsToOneBmpPerFrame()
         {
             int events = 0;
             var bmp = Convert(WriteYuv("video", 100, 110), (s, e) => Interlocked.Increment(ref events));
@@ -62,7 +62,7 @@ namespace DiracTCC.Tests
         }
 
         [Fact]
-        public void J9_InstrumentedVideoIsMadeFromTheDiracStream()
+        public void InstrumentedVideoIsMadeFromTheDiracStream()
         {
             var drc = Path.Combine(dir, "source.drc");
             Process.Start(new ProcessStartInfo("ffmpeg", string.Format("-nostdin -loglevel error -f rawvideo -pix_fmt yuv420p -s 32x16 -i \"{0}\" -c:v vc2 -f dirac \"{1}\"",
@@ -79,7 +79,7 @@ namespace DiracTCC.Tests
         }
 
         [Fact]
-        public void J10_SadPerFramePairsFramesInOrderAndIsCached()
+        public void SadPerFramePairsFramesInOrderAndIsCached()
         {
             var first = Convert(WriteYuv("first", 100, 100, 100, 100, 100));
             var second = Convert(WriteYuv("second", 100, 110, 120, 130, 140));
